@@ -157,7 +157,7 @@ namespace Psycal {
 			double xi = pf.Abs_p( pf.Vp_dbrh( db, 100.0 ), po );
 			double ei = pf.Entalpy( db, xi, m_un );
 			if( sa > hi || ei < hi ) return Psycal_Error( " cal_DBH " );
-			double x = pf.Ab_hidb(hi, db,0);
+			double x = pf.Ab_hidb(hi, db, m_un);
 			double wb = pf.Wb_dbxi(db,x, po);
 			if(wb == pf.PSY_ERROR) return Psycal_Error(" cal_DBH / Wb_dbxi ");
 			double px = pf.Vp_xi(x, po);
