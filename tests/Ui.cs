@@ -24,7 +24,7 @@ namespace Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (!before.Add(f) || !f.Visible) continue;
+                    if (!f.Visible || !before.Add(f)) continue;
                     string text = MessageText(f);
                     shown.Add(text ?? f.Text);
                     Form form = f;

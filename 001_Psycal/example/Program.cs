@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Reflection;
 using Psycal;
 
 namespace PsycalExample
@@ -38,19 +39,10 @@ namespace PsycalExample
 
 			PsycalApp.PSYCAL p = new PsycalCalc(unit).Cal_PsycalPoint(cps, po);
 
-			Console.WriteLine("db  = {0}", p.db);
-			Console.WriteLine("db1 = {0}", p.db1);
-			Console.WriteLine("db2 = {0}", p.db2);
-			Console.WriteLine("wb  = {0}", p.wb);
-			Console.WriteLine("rh  = {0}", p.rh);
-			Console.WriteLine("dp  = {0}", p.dp);
-			Console.WriteLine("hi  = {0}", p.hi);
-			Console.WriteLine("xi  = {0}", p.xi);
-			Console.WriteLine("xi1 = {0}", p.xi1);
-			Console.WriteLine("xi2 = {0}", p.xi2);
-			Console.WriteLine("px  = {0}", p.px);
-			Console.WriteLine("dn  = {0}", p.dn);
-			Console.WriteLine("mt  = {0}", p.mt);
+			foreach (FieldInfo field in typeof(PsycalApp.PSYCAL).GetFields())
+			{
+				Console.WriteLine("{0,-3} = {1}", field.Name, field.GetValue(p));
+			}
 		}
 	}
 }
