@@ -137,8 +137,9 @@ namespace Tests
 			Assert.Equal(p.xi, air.xi, 0.000001);
 
 			PsycalApp.PSYCAL hum = app.cal_Heat_Hum(p, 0.5, 4, Po);
-			Assert.Equal(p.hi + 2, hum.hi, 0.0001);
-			Assert.Equal(p.xi, hum.xi, 0.000001);
+			Assert.Equal(p.hi + 4, hum.hi, 0.0001);
+			Assert.Equal(p.hi + 2, pf.Entalpy(hum.db, p.xi, 0), 0.0001);
+			Assert.True(hum.xi > p.xi);
 		}
 
 		[Fact]
@@ -188,6 +189,7 @@ namespace Tests
 			double pr = pf.Vp_dbrh(26, 50);
 			double xi = pf.Abs_p(pr, Po);
 			Assert.Equal(0.0105, xi, 0.0001);
+			Assert.Equal(0.9 * pf.Vpre(50), pf.Vp_dbrh(50, 90), 9);
 			Assert.Equal(pr, pf.Vp_xi(xi, Po), 9);
 			Assert.Equal(50, pf.Hum_db(26, pr), 9);
 			Assert.Equal(14.78, pf.Dew_t(pr), 0.02);

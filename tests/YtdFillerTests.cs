@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -86,18 +87,30 @@ namespace Tests
             return Enumerable.Range(0, 3).Sum(y => JmaObservations.Humidity(y, m + 1, h + 1)) / 3;
         }
 
-        void LoadAmedas()
+        void LoadAmedas(string typedPeriod = null)
         {
             main.Show();
-            var shown = Ui.Drive(() => Ui.Click(main, "アメダスデータ読み込みToolStripMenuItem"),
-                f => Ui.Field<Button>(f, "button_OK").PerformClick());
+            var shown = Ui.Drive(() => Ui.Click(main, "アメダスデータ読み込みToolStripMenuItem"), f =>
+            {
+                // Typing goes through the combo's own text box (Mono's textbox_ctrl); a drop-down list has none.
+                var box = typedPeriod == null ? null : Ui.Field<TextBox>(Ui.Field<ComboBox>(f, "comboBox_Yr"), "textbox_ctrl");
+                if (box != null)
+                {
+                    typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyPressEventArgs(typedPeriod[0]) });
+                    box.Text = typedPeriod;
+                }
+                Ui.Field<Button>(f, "button_OK").PerformClick();
+            });
             Assert.Equal(new[] { "情報取得", "アメダスのデータ取得が、完了しました。" }, shown);
         }
 
-        void SaveYtd()
+        void SaveYtd(string button = "Save", string fileName = null)
         {
-            Ui.Drive(() => Ui.Click(main, "autoAC自動データToolStripMenuItem"),
-                f => f.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick());
+            Ui.Drive(() => Ui.Click(main, "autoAC自動データToolStripMenuItem"), f =>
+            {
+                if (fileName != null) f.Controls.OfType<ComboBox>().First(c => c.Text.EndsWith(".ytd")).Text = fileName;
+                f.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+            });
         }
 
         [Fact]
@@ -121,7 +134,20 @@ namespace Tests
         [Fact]
         public void AmedasLoadAveragesTheYearsOfEachHourAndMonth()
         {
-            LoadAmedas();
+            main.Show();
+            DialogResult failed = DialogResult.OK;
+            var shown = Ui.Drive(() => Ui.Click(main, "アメダスデータ読み込みToolStripMenuItem"), f =>
+            {
+                Ui.Field<TextBox>(f, "textBox_SampleDate").Text = "16";
+                Ui.Field<Button>(f, "button_OK").PerformClick();
+                failed = f.DialogResult;
+                Ui.Field<Button>(f, "button_Cancel").PerformClick();
+            });
+            Assert.Equal(new[] { "情報取得", "The remote server returned an error: (404) Not Found." }, shown);
+            Assert.Equal(DialogResult.None, failed);
+            Assert.Null(Ui.Field<string>(main, "f_Name"));
+
+            LoadAmedas("2 年間平均");
 
             var t = Ui.Field<double[,,]>(main, "f_Tdata");
             var h = Ui.Field<int[,,]>(main, "f_Hdata");
@@ -141,13 +167,14 @@ namespace Tests
         public void RecordSheetShowsTheAveragesOfEachHourAndMonth()
         {
             LoadAmedas();
-            DataGridView t = null, h = null;
+            object[][] t = null, h = null;
             string period = null;
+            Func<DataGridView, object[][]> cells = g => g.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray()).ToArray();
 
             Ui.Drive(() => Ui.Click(main, "自動ファイ作成ToolStripMenuItem"), f =>
             {
-                t = Ui.Field<DataGridView>(f, "dataGridView_T");
-                h = Ui.Field<DataGridView>(f, "dataGridView_H");
+                t = cells(Ui.Field<DataGridView>(f, "dataGridView_T"));
+                h = cells(Ui.Field<DataGridView>(f, "dataGridView_H"));
                 period = Ui.Field<Label>(f, "label_Name").Text + " " + Ui.Field<Label>(f, "label_Period").Text;
                 f.Close();
             });
@@ -156,8 +183,8 @@ namespace Tests
             for (int m = 0; m < 12; m++)
                 for (int hr = 0; hr < 24; hr++)
                 {
-                    Assert.Equal(AverageT(m, hr).ToString("0.0"), t.Rows[hr].Cells[m].Value);
-                    Assert.Equal(AverageH(m, hr).ToString(), h.Rows[hr].Cells[m].Value);
+                    Assert.Equal(AverageT(m, hr).ToString("0.0"), t[hr][m]);
+                    Assert.Equal(AverageH(m, hr).ToString(), h[hr][m]);
                 }
         }
 
@@ -166,6 +193,8 @@ namespace Tests
         {
             LoadAmedas();
 
+            SaveYtd("Cancel");
+            Assert.False(File.Exists(ytd));
             SaveYtd();
 
             DateTime now = DateTime.Now;
@@ -185,12 +214,13 @@ namespace Tests
         public void AutoAcjRegistrationMovesTheFileAndCloses()
         {
             LoadAmedas();
-            SaveYtd();
+            SaveYtd(fileName: "東京.ytd");
+            Assert.True(File.Exists(obs.Home + "/東京.ytd"));
 
             var shown = Ui.Drive(() => Ui.Click(main, "autoACJに自動登録ToolStripMenuItem"));
 
             Assert.Equal(new[] { "AutoACJの自動外気温湿度データを登録します。", "AutoACJの自動外気温湿データを登録完了しました。" }, shown);
-            Assert.False(File.Exists(ytd));
+            Assert.False(File.Exists(obs.Home + "/東京.ytd"));
             Assert.True(File.Exists(obs.AutoAcj + "/日本-東京.ytd"));
             Assert.True(main.IsDisposed);
         }
@@ -250,6 +280,8 @@ namespace Tests
                 bool found = true;
                 Assert.Equal(new[] { "ファイルが見当たりません。" }, Ui.Drive(() => found = new Items().CountryDataFileRead()));
                 Assert.False(found);
+                Assert.Equal(new[] { "情報取得", "ファイルが見当たりません。", "正しい国情報データファイルが見つかりません！" },
+                    Ui.Drive(() => Ui.Click(main, "アメダスデータ読み込みToolStripMenuItem")));
             }
             finally
             {

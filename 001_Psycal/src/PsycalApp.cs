@@ -99,8 +99,7 @@ namespace Psycal {
 			double dp = 0.0;
 			double hi = 0.0;
 			double dn = 0.0;
-			// The saturated case returns before the db range check, so with rh of exactly 100 any
-			// db is accepted.
+			if( db > 100 || db < -50 ) return Psycal_Error( " cal_DBRH " );
 			if( rh == 100.0 ) {
 				dp = wb = db;
 				xi = pf.Abs_p( pf.Vp_dbrh( db, rh ), po );
@@ -109,7 +108,6 @@ namespace Psycal {
 				dn = pf.Spedn( db, xi, po );
 				return SetData( db, wb, rh, dp, hi, xi, px, dn, 0.0 );
 			}
-			if( db > 100 || db < -50 ) return Psycal_Error( " cal_DBRH " );
 			if( rh > 100 || rh < 0.0 ) return Psycal_Error( " cal_DBRH " );
 			px = pf.Vp_dbrh( db, rh );
 			if( px == pf.PSY_ERROR ) return Psycal_Error( " cal_DBRH / Vp_dbrh " );
@@ -755,7 +753,7 @@ namespace Psycal {
 		public PSYCAL cal_Heat_Hum( PSYCAL pn, double shf, double dh, double po ) {
 			double c8 = pn.hi + shf * dh;
 			PSYCAL p1 = cal_HX( c8, pn.xi, po );
-			return cal_DBH( p1.db, c8, po );
+			return cal_DBH( p1.db, pn.hi + dh, po );
 		}
 
 		///	<summary>

@@ -143,7 +143,7 @@ namespace Psycal
 			/* 乾球温度、相対湿度より水蒸気分圧算定 */
 			vp = Vpre(db);
 
-			if((chk * vp) < 0 || (chk * vp) > 100)
+			if((chk * vp) < 0 || (chk * vp) > PSY_PO)
 			{return PSY_ERROR;}
 
 			return chk * vp;

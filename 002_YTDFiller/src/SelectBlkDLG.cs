@@ -69,9 +69,12 @@ namespace YTDFiller
             if(_Cty.CountryDataFileRead())
             {
                 SetCountryNamesToList(_Cty);
-            }else
+            }
+            if (comboBox_Ctry.Items.Count == 0)
             {
                 System.Windows.Forms.MessageBox.Show("正しい国情報データファイルが見つかりません！");
+                this.Close();
+                return;
             }
 
             SetCountryBlkData();
@@ -408,7 +411,11 @@ namespace YTDFiller
                     szurl += string.Format("prec_no={0:0}&block_no={1:0}&year={2:0}&month={3:0}&day={4:0}&view=", nPrec, nBlock, na, n, iday);
                     // Every month overwrites the same file, so the download and the parse must
                     // stay paired inside this loop.
-                    GetUrl(szurl);
+                    if (!GetUrl(szurl))
+                    {
+                        this.DialogResult = DialogResult.None;
+                        return;
+                    }
 
 
                     //保存先ディレクトリ
@@ -450,23 +457,28 @@ namespace YTDFiller
 
 
         // アメダスのファイルを取得
-        private void GetUrl(string url)
+        private bool GetUrl(string url)
         {
             //保存先ディレクトリ
             string szFileName = f_szSaveDir;
             szFileName += "\\YtdFile.ytz";
 
 
-            // If the download fails, the message is shown and the previous month's file is left in
-            // place, so GetFileData reads stale data.
+            // If the download fails, the message is shown and false is returned, so the caller
+            // stops before it reads the previous month's file.
             System.Net.WebClient wc = new System.Net.WebClient();
             try
             {
                 wc.DownloadFile(url, szFileName);
+                return true;
             }
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(ex.Message);
+                return false;
+            }
+            finally
+            {
                 wc.Dispose();
             }
         }
@@ -677,6 +689,7 @@ namespace YTDFiller
             // 
             // comboBox_Yr
             // 
+            this.comboBox_Yr.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBox_Yr.FormattingEnabled = true;
             this.comboBox_Yr.Items.AddRange(new object[] {
             "単年度",

@@ -22,6 +22,7 @@ namespace YTDFiller
         private int f_idod;
         private bool svRec;
         private bool autoRec;
+        private string f_szYtdFile;             //作成した.ytdファイル
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem 年間データ読み込みToolStripMenuItem;
@@ -243,6 +244,7 @@ namespace YTDFiller
                 // together with the data arrays.
                 svRec = true;
             }
+            frm.Dispose();
         }
         /// <summary>
         /// RecordSheetを読み込み自動で各項目の平均データを表示する。
@@ -258,6 +260,7 @@ namespace YTDFiller
             frm.f_Start_y = this.f_Start_y;
             frm.f_Range = this.f_Range;
             frm.ShowDialog();
+            frm.Dispose();
         }
         /// <summary>
         /// 保存先に.ytdファイルを作成する
@@ -281,18 +284,20 @@ namespace YTDFiller
         /// 
         private void AutoTempDataFileSave()
         {
-            // The file name is built from the station name loaded from the dialog; the same path
-            // is rebuilt when the file is copied into the AutoACJ folder.
+            // The default file name is built from the station name loaded from the dialog; the
+            // path chosen in the save dialog is kept for the copy into the AutoACJ folder.
             string szACM = this.Set_SaveDir() + "\\" + f_Name + ".ytd";
             SaveFileDialog p = new SaveFileDialog();
             p.Title = "保存する外気状態ファイル選択";
             p.FileName = szACM;
             p.Filter = "Ytdファイル(*ytd)|*.ytd|すべてのファイル(*.*)|*.*";
             p.OverwritePrompt = true;
-            p.ShowDialog();
+            if (p.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+            szACM = p.FileName;
 
-            // The dialog result is not checked; only an empty station name stops the write, so a
-            // cancelled dialog still writes to the default path built above.
             if (f_Name == string.Empty)
             {
                 return;
@@ -309,6 +314,7 @@ namespace YTDFiller
                 // Shift_JIS is used so the Japanese station name and header text are written in
                 // that encoding.
                 System.IO.File.WriteAllText(szACM, gHeader, System.Text.Encoding.GetEncoding("Shift_JIS"));
+                f_szYtdFile = szACM;
                 // This flag gates the registration menu; it stays false if any of the header or
                 // data steps throws.
                 autoRec = true;
@@ -421,11 +427,10 @@ namespace YTDFiller
         private void autoACJに自動登録ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             string m_szUserDir = Set_WorkDir();//AutoAC/AutoACJ用フォルダ
-            string m_szSaveDir = Set_SaveDir();//データ作成ファイル場所
             if (autoRec == true)
             {
                 MessageBox.Show("AutoACJの自動外気温湿度データを登録します。", "自動登録", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                string sourceFilePath = m_szSaveDir + "\\" + f_Name + ".ytd";
+                string sourceFilePath = f_szYtdFile;
                 string destinationFilePath = m_szUserDir + "\\Brivovia Lab\\AutoACJ\\" + f_Name + ".ytd";
                 // The copy overwrites an existing file of the same name in the AutoACJ folder, and
                 // the source is removed only after the copy returns.
@@ -449,6 +454,7 @@ namespace YTDFiller
         {
             AboutBox1 p = new AboutBox1();
             p.ShowDialog();
+            p.Dispose();
         }
         #endregion
     }
