@@ -44,10 +44,10 @@ namespace Psycal {
 		///  </summary>
 		private PsycalFunction pf = new PsycalFunction();
 		///	<summary>
-		///  PSYCAL: Unit
-		///    :0 SI
-		///    :1 FPS-F
-		///    :2 FPS-C
+		///  PSYCAL: Unit of enthalpy
+		///    :0 kcal/kg
+		///    :1 Wh/kg
+		///    :2 kJ/kg
 		///  </summary>
 		public int m_un;
 
@@ -554,9 +554,9 @@ namespace Psycal {
 		///  PSYCAL: shf calculation program ( I )
 		///  </summary>
 		public PSYCAL cal_SHF( PSYCAL pn, double shf, double cf, double mt, double po, double sa_limit ) {
-			double db = 0, x, n, m8, m0, m1, m2, m7, m3;
+			double db = 0, wb, n, dn, m0, m1, m2, m7, m3;
 			double dt = pn.db, h = pn.hi, x2 = pn.xi;
-			double x1=h;double x0=x2;
+			double h0=h;double x0=x2;
 			// A zero limit means none was given, and it defaults to 10 degrees.
 			if(sa_limit==0) sa_limit=10;
 			// This is a fixed-point iteration. Each pass moves dt to the temperature at which
@@ -574,14 +574,14 @@ namespace Psycal {
 					// are returned in the mt and hi slots of an otherwise error-filled result.
 					if(mt==99) 
 					{
-						PSYCAL p=cal_Limit_Satemp(x0,x1,shf,sa_limit,po);
+						PSYCAL p=cal_Limit_Satemp(x0,h0,shf,sa_limit,po);
 						mt=p.db;
 						h=p.hi;
 					}
 					// All other fields are set to PSY_ERROR so callers can detect the fall below
 					// sa_limit.
-					n=m8=m0=m1=db=m2=x=dt=pf.PSY_ERROR;
-					return SetData(dt,x,m0,m1,h,m2,db,m8,mt);
+					n=dn=m0=m1=db=m2=wb=dt=pf.PSY_ERROR;
+					return SetData(dt,wb,m0,m1,h,m2,db,dn,mt);
 				}
 				m7=dt-n;
 				dt=n;
@@ -592,15 +592,15 @@ namespace Psycal {
 				x2=pf.Ab_hidb(h,dt,m_un);	//エンタルピ（ｈ，温度ｔ），単位種別，（h=0.0の値）
 
 			} while ( m7 >= Math.Pow(10.0,-12.0) );
-			x = pf.Wb_dbxi( dt, x2, po );
+			wb = pf.Wb_dbxi( dt, x2, po );
 			double rh = cf * 100;
 			double px = pf.Vp_xi( x2, po );
 			double dp = pf.Dew_t( px );
 			h = pf.Entalpy( dt, x2, m_un );
-			m8 = pf.Spedn( dt, x2, po );
+			dn = pf.Spedn( dt, x2, po );
 			// mt keeps the larger of the given value and the final supply temperature.
 			if(dt>=mt) mt=dt;
-			return SetData( dt, x, rh, dp, h, x2, px, m8, mt );
+			return SetData( dt, wb, rh, dp, h, x2, px, dn, mt );
 		}
 
 		///	<summary>
@@ -620,7 +620,7 @@ namespace Psycal {
 		///  </summary>
 		public PSYCAL cal_SHF_AirQtyTh( PSYCAL p1, double shf, double cf, double kcal, double qty, double po ) {
 			double xi = 0.0;
-			double dt1 = 0.0;
+			double h1 = 0.0;
 			// The heat load is divided by the air mass, which is qty times PSY_DN, to give the
 			// enthalpy change per unit of air.
 			double c9 = cal_H_KcalG( kcal, qty * pf.PSY_DN );
@@ -628,8 +628,8 @@ namespace Psycal {
 			else {
 				// Only the sensible part, c9*(1-shf), is removed first to find the leaving
 				// humidity at the entering db.
-				dt1 = p1.hi - c9 * ( 1.0 - shf );
-				xi = cal_DBH( p1.db, dt1, po ).xi;
+				h1 = p1.hi - c9 * ( 1.0 - shf );
+				xi = cal_DBH( p1.db, h1, po ).xi;
 			}
 			return cal_HX( p1.hi - c9, xi, po );
 		}
@@ -652,15 +652,15 @@ namespace Psycal {
 		///  PSYCAL: shf calculation program ( Off Temperature )
 		///  </summary>
 		public PSYCAL cal_SHF_FixedOffTemp( PSYCAL room, double offxi, double shf, double cf, double po ) {
-			double dt2 = 0.0;
+			double h2 = 0.0;
 			double c3 = 0.0;
 			PSYCAL pn;
 			if( shf == 1.0 ) pn = cal_RHX( cf * 100, offxi, po );
 			else {
-				dt2 = pf.Entalpy( room.db, offxi, m_un );
-				// This is solved from shf = (room.hi - dt2) / (room.hi - c3), which gives the
+				h2 = pf.Entalpy( room.db, offxi, m_un );
+				// This is solved from shf = (room.hi - h2) / (room.hi - c3), which gives the
 				// coil-off enthalpy that keeps the room SHF.
-				c3 = ( room.hi * shf - dt2 ) / ( shf - 1.0 );
+				c3 = ( room.hi * shf - h2 ) / ( shf - 1.0 );
 				pn = cal_HX( c3, offxi, po );
 			}
 			return pn;

@@ -321,9 +321,8 @@ namespace Psycal
 
 		public PsycalApp.PSYCAL Cal_Initia(PsycalApp.PSYCAL psy)
 		{
-			// Zeroes all numeric fields, including mt; mt is simply listed twice.
 			psy.mt = psy.db1 = psy.db2 = psy.db = psy.dn = psy.dp = 
-				psy.hi = psy.mt = psy.px = psy.rh  = psy.wb  = psy.xi  = 
+				psy.hi = psy.px = psy.rh  = psy.wb  = psy.xi  = 
 				psy.xi1 = psy.xi2 = 0.0;
 			
 			return psy;

@@ -296,14 +296,12 @@ namespace Psycal
 
 		public double Db_xiwbi(double xi, double wb, double po)
 		{
-			double t;
 			double hosei = 2.05;
 			double enthalpy = 79.7 * 4.1868;
 			double cpv = PSY_CPV - hosei;
 			double lwo = PSY_LWO + enthalpy;
 
-			t = Vpre(wb);
-			double pv = Abs_p (t,po);
+			double pv = Abs_p (Vpre(wb),po);
 
 			return ( ( PSY_CPA + cpv * pv + hosei * xi ) * wb + lwo * ( pv - xi))
 					/ ( PSY_CPA + PSY_CPV * xi);
