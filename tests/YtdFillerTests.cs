@@ -22,7 +22,7 @@ namespace Tests
         public static readonly int FirstYear = DateTime.Now.Year - 3;
         public static readonly string ShippedList = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CountryData.cty");
         public readonly string Home = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-        public readonly string StationList = new Items().GetCountryDataPass().Replace('\\', '/');
+        public readonly string StationList = new Items().GetCountryDataPath().Replace('\\', '/');
         public readonly string AutoAcj = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/Brivovia Lab/AutoACJ";
 
         public static double Temperature(int year, int month, int hour)

@@ -23,7 +23,7 @@ namespace YTDFiller
 
         public List<string> cty_list = new List<string>();
 
-        public const double M_PI = 3.14159265358979323846;
+        public const double M_PI = Math.PI;
         public const double RAD = (M_PI / 180.0);
 
         public Items()
@@ -113,13 +113,9 @@ namespace YTDFiller
         /// <summary>
         /// Per-user data file path under the roaming application data folder.
         /// </summary>
-        public string GetCountryDataPass()
+        public string GetCountryDataPath()
         {
-            string f_szSaveDir;
-            f_szSaveDir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            f_szSaveDir += "\\BrivoVia Lab\\SunJ\\CountryData.cty";
-
-            return f_szSaveDir;
+            return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\BrivoVia Lab\\SunJ\\CountryData.cty";
         }
 
         /// <summary>
@@ -134,12 +130,12 @@ namespace YTDFiller
             {
                 // Encoding.Default is the system ANSI code page, so the file must be saved in that
                 // encoding; CountryDataFileWrite writes it the same way.
-                StreamReader readUTF = new StreamReader(GetCountryDataPass(), Encoding.Default);
+                StreamReader reader = new StreamReader(GetCountryDataPath(), Encoding.Default);
                 try
                 {
 
                     string str;
-                    while ((str = readUTF.ReadLine()) != null)
+                    while ((str = reader.ReadLine()) != null)
                     {
                         cty_list.Add(str);
 
@@ -150,7 +146,7 @@ namespace YTDFiller
                     MessageBox.Show("国別データが破損している様です。");
                 }
 
-                readUTF.Close();
+                reader.Close();
                 ok = true;
             }
             catch (FileNotFoundException)
@@ -163,16 +159,13 @@ namespace YTDFiller
 
         public void CountryDataFileWrite()
         {
-            String filename = GetCountryDataPass();
-
             // Overwrites the whole file with the current list.
-            StreamWriter sw1 = new StreamWriter(filename, false, Encoding.Default);
+            StreamWriter sw1 = new StreamWriter(GetCountryDataPath(), false, Encoding.Default);
             Int32 i;
 
             for (i = 0; i < cty_list.Count(); i++)
             {
-                var ds = cty_list.ElementAt(i);
-                sw1.WriteLine(ds);
+                sw1.WriteLine(cty_list.ElementAt(i));
             }
 
 

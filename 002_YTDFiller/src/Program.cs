@@ -13,7 +13,7 @@ namespace YTDFiller
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // YtdFiler_CS is the main form; this dialog is opened from it.
+            // YtdFiler_CS is the main form.
             Application.Run(new YtdFiler_CS());
         }
     }

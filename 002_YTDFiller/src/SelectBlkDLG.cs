@@ -341,13 +341,13 @@ namespace YTDFiller
         /// <param name="e"></param>
         private void button_OK_Click(object sender, EventArgs e)
         {
-            int nPrec, nBlock, nRange,nStartYear;
+            int nPrec, nBlock;
             int na;
             int nCtry = comboBox_Ctry.SelectedIndex;
             // Throws if the selected line has fewer than five comma-separated fields or
             // non-numeric coordinates.
             GetIdo_Keido(nCtry);
-            int illYr = comboBox_Yr.SelectedIndex;
+            int nYr = comboBox_Yr.SelectedIndex;
             int iday;
             // A non-numeric day leaves iday at 0, which still goes into the request as day=0.
             int.TryParse(this.textBox_SampleDate.Text,out iday);
@@ -355,12 +355,11 @@ namespace YTDFiller
             nPrec = f_P[nCtry];
             nBlock = f_B[nCtry];
 
-            DateTime dt = DateTime.Now;
-            int curYear = dt.Year;
+            int curYear = DateTime.Now.Year;
 
             // The period ends at the previous calendar year, e.g. in 2024 the 3-year choice
             // fetches 2021, 2022 and 2023.
-            switch (illYr)
+            switch (nYr)
             {
 
                 case 0:        //一年データ
@@ -502,14 +501,14 @@ namespace YTDFiller
             //ファイルの検索
             
             int m, nkey;
-            string szData, gosa; 
+            string szData, szKey; 
             
             for (m = 1; m <= 24; m++)
             {
                // Finds the row header cell for hour m; if it is missing, IndexOf returns -1 and
                // the offsets below point near the start of the page.
-               gosa  = string.Format("white-space:nowrap\">{0:0}<", m);
-               nkey = html.IndexOf(gosa);
+               szKey = string.Format("white-space:nowrap\">{0:0}<", m);
+               nkey = html.IndexOf(szKey);
                szData = html.Substring(nkey + 20, 1);
 
                for (int n = 1; n <= 7; n++)
@@ -575,18 +574,14 @@ namespace YTDFiller
         {
             double stot = 0;
             double shtot = 0;
-            double data = 0;
-            double hdata = 0;
 
             for (int i = 0; i < 24; i++)
                for (int j = 0; j < 12; j++)
                {
                   for (int k = 1; k <= nYr; k++)
                   {
-                     data = f_Tdata[i,j,k];
-                     stot += data;
-                     hdata = f_Hdata[i, j, k];
-                     shtot += hdata;
+                     stot += f_Tdata[i,j,k];
+                     shtot += f_Hdata[i, j, k];
                   }
 
                   f_Tdata[i, j, 0] = stot / nYr;

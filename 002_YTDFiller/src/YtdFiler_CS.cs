@@ -190,7 +190,7 @@ namespace YTDFiller
             this.MinimizeBox = false;
             this.Name = "YtdFiler_CS";
             this.Text = "年間外気温度(.ytd)データ作成";
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.YtdFiler_CS_Load);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             this.ResumeLayout(false);
@@ -203,7 +203,7 @@ namespace YTDFiller
         /// <summary>
         /// フォーム初期化
         /// </summary>
-        private void Form1_Load(object sender, EventArgs e)
+        private void YtdFiler_CS_Load(object sender, EventArgs e)
         {
             this.ClientSize = new System.Drawing.Size(1100, 700);
             this.webBrowser1.Navigate(new Uri("http://www.startpage.example/home"));
@@ -334,15 +334,14 @@ namespace YTDFiller
             int curY = dt.Year;
             int curM = dt.Month;
             int curD = dt.Day;
-            int fromY = f_Start_y;
             // The last year is inclusive: a start of 2010 with a range of 10 gives 2019 in the
             // header.
-            int span = f_Start_y + f_Range - 1;
+            int endY = f_Start_y + f_Range - 1;
             // Each field is left-aligned and padded to a fixed width, and index 0 and index 12 are
             // empty strings, so the line begins at the '[' and ends with a trailing space before
             // the "\n".
             string gHead = String.Format
-                ("{0}[{1,-4}～{2,-4}]{3,-8}{4,-12},{5,-3},{6,-3},{7,-3},{8,-3},{9,-4},{10,-2},{11,-2},{12} ","", fromY, span, f_Name, ":自動生成ファイル", f_idod, f_idof, f_keidod, f_keidof, curY, curM, curD, "");
+                ("{0}[{1,-4}～{2,-4}]{3,-8}{4,-12},{5,-3},{6,-3},{7,-3},{8,-3},{9,-4},{10,-2},{11,-2},{12} ","", f_Start_y, endY, f_Name, ":自動生成ファイル", f_idod, f_idof, f_keidod, f_keidof, curY, curM, curD, "");
             gHead += "\n";
             return gHead;
         }
@@ -399,19 +398,16 @@ namespace YTDFiller
         {
             // Both the save dialog default and the registration copy source use this folder, so
             // they must agree.
-            string m_szFolderName = Environment.GetFolderPath
+            return Environment.GetFolderPath
                        (Environment.SpecialFolder.Personal);
-            string szSaveDir = m_szFolderName;
-            return szSaveDir;
         }
         /// <summary>
         /// WorkDir設定
         /// </summary>
         private string Set_WorkDir()
         {
-            string m_szUserDir = Environment.GetFolderPath
+            return Environment.GetFolderPath
                                (Environment.SpecialFolder.ApplicationData);
-            return m_szUserDir;
         }
 
         /// <summary>
